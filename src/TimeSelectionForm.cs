@@ -266,7 +266,7 @@ namespace Calendar
                     Thread.Sleep(1000);
                 }
                 // The drop position is stored so the completion handler drops onto the timeline at
-                // the same point. Later drops reuse it as well.
+                // the same point. Later drops use their own position.
                 _point = mp;
                 backgroundWorker.RunWorkerAsync(firstDevice);
             }
@@ -276,7 +276,7 @@ namespace Calendar
                 {
                     var camdev = DragObj as ICamera;
                     camdev.OnConnectOnControl += CameraOnConnectOnControl;
-                    timeTrack.DragStop(_point, new EventArgs<object>(DragObj));
+                    timeTrack.DragStop(mp, new EventArgs<object>(DragObj));
                     if (OnAppendDevice != null)
                         OnAppendDevice(this, new EventArgs<ulong, ulong, List<IDevice>>(ExportStartTimeCode, ExportEndTimeCode, timeTrack.Devices));
                 }
@@ -349,17 +349,17 @@ namespace Calendar
                     return;
                 }
                 TopMost = true;
-                // Items and View both refer to the timeline's device list. This holds for new
-                // groups and for updates to the current one.
-                _currentDeviceGroup.Items = timeTrack.Devices;
-                _currentDeviceGroup.View = timeTrack.Devices;
+                // Items and View both take a copy of the timeline's device list, so emptying the
+                // timeline later leaves the view as saved. This holds for updates to the current one too.
+                _currentDeviceGroup.Items = new List<IDevice>(timeTrack.Devices);
+                _currentDeviceGroup.View = new List<IDevice>(timeTrack.Devices);
                 _currentDeviceGroup.Server = Server;
                 Server.User.Current.DeviceGroups[_currentDeviceGroup.Id] = _currentDeviceGroup;
             }
             else
             {
-                _currentDeviceGroup.Items = timeTrack.Devices;
-                _currentDeviceGroup.View = timeTrack.Devices;
+                _currentDeviceGroup.Items = new List<IDevice>(timeTrack.Devices);
+                _currentDeviceGroup.View = new List<IDevice>(timeTrack.Devices);
                 _currentDeviceGroup.Server = Server;
             }
 
@@ -379,12 +379,13 @@ namespace Calendar
             if (r == DialogResult.Yes)
             {
                 // The group is removed by Id, then the change is persisted and the tree reloaded.
-                // _currentDeviceGroup still refers to the removed group afterwards.
+                // The next Save then makes a new view.
                 Server.User.Current.DeviceGroups.Remove(_currentDeviceGroup.Id);
                 Server.User.SaveUserGroupToXml();
                 deviceTreeView.ReloadTreePanel(this, EventArgs.Empty);
                 viewNameLabel.Text = "";
                 deleteviewButton.Enabled = false;
+                _currentDeviceGroup = null;
             }
         }
 
