@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Constant;
@@ -331,10 +332,10 @@ namespace Calendar
             if (_currentDeviceGroup == null)
             {
                 _currentDeviceGroup = new DeviceGroup();
-                // The Id is the current group count plus one. With 3 groups the new view gets Id 4
-                // and the default name "View 4". The indexer assignment overwrites any existing
-                // group with that Id.
-                _currentDeviceGroup.Id = (ushort)(Server.User.Current.DeviceGroups.Count + 1);
+                // The Id is one more than the highest Id in use, so a new view never overwrites
+                // another after a delete. With views 1 and 3 the new view gets Id 4 and the default
+                // name "View 4".
+                _currentDeviceGroup.Id = (ushort)(Server.User.Current.DeviceGroups.Keys.DefaultIfEmpty().Max() + 1);
                 var groupName = _currentDeviceGroup.Name = "View " + _currentDeviceGroup.Id;
                 // TopMost is cleared so the input box can appear above this form. It is restored
                 // on both the OK and cancel paths.
