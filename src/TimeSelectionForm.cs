@@ -101,11 +101,13 @@ namespace Calendar
         private void timeTrack_OnGetPartCompleted(object sender, EventArgs e)
         {
             // A preview is taken only when the box is checked and a first device exists. The
-            // snapshot is for currentTimeCode.
+            // snapshot is for currentTimeCode, and the one it replaces is released.
             if (!enablePreviewCheckBox.Checked) return;
             if (firstDevice == null) return;
             var image = ((ICamera) firstDevice).GetSnapshot(currentTimeCode);
+            var previous = previewLabel.BackgroundImage;
             previewLabel.BackgroundImage = image;
+            if (previous != null && previous != image) previous.Dispose();
             previewLabel.BackgroundImageLayout = ImageLayout.Stretch;
         }
 
@@ -266,8 +268,9 @@ namespace Calendar
                     Application.DoEvents();
                     Thread.Sleep(1000);
                 }
-                // The drop position is stored so the completion handler drops onto the timeline at
-                // the same point. Later drops use their own position.
+                // The drop position is stored so the completion handler drops the first device onto
+                // the timeline at the same point, even if another drag has started since. Later drops
+                // use their own position.
                 _point = mp;
                 backgroundWorker.RunWorkerAsync(firstDevice);
             }
@@ -276,6 +279,7 @@ namespace Calendar
                 if (DragObj is ICamera)
                 {
                     var camdev = DragObj as ICamera;
+                    camdev.OnConnectOnControl -= CameraOnConnectOnControl;
                     camdev.OnConnectOnControl += CameraOnConnectOnControl;
                     timeTrack.DragStop(mp, new EventArgs<object>(DragObj));
                     if (OnAppendDevice != null)
@@ -413,8 +417,9 @@ namespace Calendar
         private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             Console.WriteLine(" in");
-            // The marks are cleared first, so only days of the active month's records remain.
-            monthCalendar.Dates.Clear();
+            // The marks are gathered here and set by the completion handler on the UI thread, which
+            // clears the old ones first, so only days of the active month's records remain.
+            var dates = new List<DateItem>();
             var c = e.Argument as ICamera;
             var y = monthCalendar.ActiveMonth.Year;
             var m = monthCalendar.ActiveMonth.Month;
@@ -433,18 +438,22 @@ namespace Calendar
                 dateItem.Date = new DateTime(y1, m1, d1, 0, 0, 0, 0);
                 dateItem.DateColor = Color.Red;
                 dateItem.BoldedDate = true;
-                monthCalendar.Dates.Add(dateItem);
+                dates.Add(dateItem);
             }
+            e.Result = dates;
             Console.WriteLine("out");
         }
 
         private void BackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            monthCalendar.Dates.Clear();
+            if (e.Error == null)
+                foreach (var dateItem in (List<DateItem>) e.Result) monthCalendar.Dates.Add(dateItem);
             MonthCalendatRefresh();
-            if (DragObj is ICamera)
+            if (firstDevice is ICamera)
             {
-                var camdev = DragObj as ICamera;
-                timeTrack.DragStop(_point, new EventArgs<object>(DragObj));
+                var camdev = firstDevice as ICamera;
+                timeTrack.DragStop(_point, new EventArgs<object>(firstDevice));
                 if (OnAppendDevice != null)
                     OnAppendDevice(this,
                         new EventArgs<ulong, ulong, List<IDevice>>(ExportStartTimeCode, ExportEndTimeCode, timeTrack.Devices));

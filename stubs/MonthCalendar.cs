@@ -27,24 +27,23 @@ namespace MonthCalendar
         public bool BoldedDate { get; set; }
     }
 
-    // The form fills it off the UI thread.
     public class DateItemCollection
     {
         private readonly List<DateItem> _items = new List<DateItem>();
 
         public void Add(DateItem item)
         {
-            lock (_items) _items.Add(item);
+            _items.Add(item);
         }
 
         public void Clear()
         {
-            lock (_items) _items.Clear();
+            _items.Clear();
         }
 
         internal DateItem[] ToArray()
         {
-            lock (_items) return _items.ToArray();
+            return _items.ToArray();
         }
     }
 
