@@ -76,7 +76,7 @@ namespace TimeTrack
 
         public void ShowGroup(IDeviceGroup group)
         {
-            // group.Items may be Devices itself (a view saved from this timeline): copy it first.
+            // group.Items may be Devices itself (the list the dialog hands its host): copy it first.
             var items = new List<IDevice>(group.Items);
             Devices.Clear();
             Devices.AddRange(items);

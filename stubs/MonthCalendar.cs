@@ -27,26 +27,6 @@ namespace MonthCalendar
         public bool BoldedDate { get; set; }
     }
 
-    public class DateItemCollection
-    {
-        private readonly List<DateItem> _items = new List<DateItem>();
-
-        public void Add(DateItem item)
-        {
-            _items.Add(item);
-        }
-
-        public void Clear()
-        {
-            _items.Clear();
-        }
-
-        internal DateItem[] ToArray()
-        {
-            return _items.ToArray();
-        }
-    }
-
     public class TextStyle
     {
         public Font Font { get; set; } = Control.DefaultFont;
@@ -97,7 +77,7 @@ namespace MonthCalendar
 
         public ActiveMonth ActiveMonth { get; private set; }
         public CultureInfo Culture { get; set; } = CultureInfo.CurrentCulture;
-        public DateItemCollection Dates { get; } = new DateItemCollection();
+        public List<DateItem> Dates { get; } = new List<DateItem>();
         public TextStyle Header { get; } = new TextStyle { Font = new Font(DefaultFont, FontStyle.Bold), TextColor = Color.White };
         public TextStyle Footer { get; } = new TextStyle();
         public TextStyle Weekdays { get; } = new TextStyle();
