@@ -40,7 +40,7 @@ namespace Calendar
             this.previewLabel = new System.Windows.Forms.Label();
             this.saveviewButton = new System.Windows.Forms.Button();
             this.deleteviewButton = new System.Windows.Forms.Button();
-            this.panel2 = new System.Windows.Forms.Panel();
+            this.timeTrackPanel = new System.Windows.Forms.Panel();
             this.timeTrack = new TimeTrack.TimeTrack();
             this.okButton = new System.Windows.Forms.Button();
             this.tabControl = new System.Windows.Forms.TabControl();
@@ -53,11 +53,11 @@ namespace Calendar
             this.viewNameLabel = new System.Windows.Forms.Label();
             this.cancelButton = new System.Windows.Forms.Button();
             this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.normalLabel = new System.Windows.Forms.Label();
+            this.eventLabel = new System.Windows.Forms.Label();
+            this.motionLabel = new System.Windows.Forms.Label();
             this.dateTimePeriodGroupBox.SuspendLayout();
-            this.panel2.SuspendLayout();
+            this.timeTrackPanel.SuspendLayout();
             this.tabControl.SuspendLayout();
             this.tabDevicePage.SuspendLayout();
             this.tabviewPage.SuspendLayout();
@@ -188,13 +188,13 @@ namespace Calendar
             this.deleteviewButton.UseVisualStyleBackColor = true;
             this.deleteviewButton.Click += new System.EventHandler(this.deleteviewButton_Click);
             // 
-            // panel2
+            // timeTrackPanel
             // 
-            this.panel2.Controls.Add(this.timeTrack);
-            this.panel2.Location = new System.Drawing.Point(254, 228);
-            this.panel2.Name = "panel2";
-            this.panel2.Size = new System.Drawing.Size(964, 495);
-            this.panel2.TabIndex = 10;
+            this.timeTrackPanel.Controls.Add(this.timeTrack);
+            this.timeTrackPanel.Location = new System.Drawing.Point(254, 228);
+            this.timeTrackPanel.Name = "timeTrackPanel";
+            this.timeTrackPanel.Size = new System.Drawing.Size(964, 495);
+            this.timeTrackPanel.TabIndex = 10;
             // 
             // timeTrack
             // 
@@ -233,7 +233,7 @@ namespace Calendar
             this.tabControl.SelectedIndex = 0;
             this.tabControl.Size = new System.Drawing.Size(236, 710);
             this.tabControl.TabIndex = 13;
-            this.tabControl.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
+            this.tabControl.SelectedIndexChanged += new System.EventHandler(this.tabControl_SelectedIndexChanged);
             // 
             // tabDevicePage
             // 
@@ -352,54 +352,54 @@ namespace Calendar
             this.backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker_DoWork);
             this.backgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.BackgroundWorkerRunWorkerCompleted);
             // 
-            // label1
+            // normalLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.BackColor = System.Drawing.Color.Red;
-            this.label1.ForeColor = System.Drawing.Color.White;
-            this.label1.Location = new System.Drawing.Point(251, 732);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(48, 15);
-            this.label1.TabIndex = 18;
-            this.label1.Text = "Normal";
+            this.normalLabel.AutoSize = true;
+            this.normalLabel.BackColor = System.Drawing.Color.Red;
+            this.normalLabel.ForeColor = System.Drawing.Color.White;
+            this.normalLabel.Location = new System.Drawing.Point(251, 732);
+            this.normalLabel.Name = "normalLabel";
+            this.normalLabel.Size = new System.Drawing.Size(48, 15);
+            this.normalLabel.TabIndex = 18;
+            this.normalLabel.Text = "Normal";
             // 
-            // label2
+            // eventLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.BackColor = System.Drawing.Color.Green;
-            this.label2.ForeColor = System.Drawing.Color.White;
-            this.label2.Location = new System.Drawing.Point(305, 732);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(37, 15);
-            this.label2.TabIndex = 19;
-            this.label2.Text = "Event";
+            this.eventLabel.AutoSize = true;
+            this.eventLabel.BackColor = System.Drawing.Color.Green;
+            this.eventLabel.ForeColor = System.Drawing.Color.White;
+            this.eventLabel.Location = new System.Drawing.Point(305, 732);
+            this.eventLabel.Name = "eventLabel";
+            this.eventLabel.Size = new System.Drawing.Size(37, 15);
+            this.eventLabel.TabIndex = 19;
+            this.eventLabel.Text = "Event";
             // 
-            // label3
+            // motionLabel
             // 
-            this.label3.AutoSize = true;
-            this.label3.BackColor = System.Drawing.Color.Blue;
-            this.label3.ForeColor = System.Drawing.Color.White;
-            this.label3.Location = new System.Drawing.Point(348, 732);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(43, 15);
-            this.label3.TabIndex = 20;
-            this.label3.Text = "Motion";
+            this.motionLabel.AutoSize = true;
+            this.motionLabel.BackColor = System.Drawing.Color.Blue;
+            this.motionLabel.ForeColor = System.Drawing.Color.White;
+            this.motionLabel.Location = new System.Drawing.Point(348, 732);
+            this.motionLabel.Name = "motionLabel";
+            this.motionLabel.Size = new System.Drawing.Size(43, 15);
+            this.motionLabel.TabIndex = 20;
+            this.motionLabel.Text = "Motion";
             // 
             // TimeSelectionForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1230, 762);
-            this.Controls.Add(this.label3);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.motionLabel);
+            this.Controls.Add(this.eventLabel);
+            this.Controls.Add(this.normalLabel);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.viewNameLabel);
             this.Controls.Add(this.viewLabel);
             this.Controls.Add(this.monthCalendar);
             this.Controls.Add(this.tabControl);
             this.Controls.Add(this.okButton);
-            this.Controls.Add(this.panel2);
+            this.Controls.Add(this.timeTrackPanel);
             this.Controls.Add(this.deleteviewButton);
             this.Controls.Add(this.saveviewButton);
             this.Controls.Add(this.previewLabel);
@@ -414,7 +414,7 @@ namespace Calendar
             this.Text = "TimeSelectionForm";
             this.Load += new System.EventHandler(this.TimeSelectionForm_Load);
             this.dateTimePeriodGroupBox.ResumeLayout(false);
-            this.panel2.ResumeLayout(false);
+            this.timeTrackPanel.ResumeLayout(false);
             this.tabControl.ResumeLayout(false);
             this.tabDevicePage.ResumeLayout(false);
             this.tabviewPage.ResumeLayout(false);
@@ -439,7 +439,7 @@ namespace Calendar
         private System.Windows.Forms.Button deleteviewButton;
         private DeviceTree.DeviceTree deviceTree;
         private TimeTrack.TimeTrack timeTrack;
-        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Panel timeTrackPanel;
         private DeviceTree.DeviceTree deviceTreeView;
         private System.Windows.Forms.TabControl tabControl;
         private System.Windows.Forms.TabPage tabDevicePage;
@@ -449,8 +449,8 @@ namespace Calendar
         private System.Windows.Forms.Label viewNameLabel;
         private System.Windows.Forms.Button cancelButton;
         private System.ComponentModel.BackgroundWorker backgroundWorker;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label normalLabel;
+        private System.Windows.Forms.Label eventLabel;
+        private System.Windows.Forms.Label motionLabel;
     }
 }

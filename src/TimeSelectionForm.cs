@@ -303,7 +303,7 @@ namespace Calendar
         protected Control DragFrom;
         protected bool IsDragStart;
 
-        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        private void tabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (tabControl.SelectedTab == tabviewPage)
             {
@@ -449,7 +449,7 @@ namespace Calendar
             monthCalendar.Dates.Clear();
             if (e.Error == null)
                 foreach (var dateItem in (List<DateItem>) e.Result) monthCalendar.Dates.Add(dateItem);
-            MonthCalendatRefresh();
+            MonthCalendarRefresh();
             if (firstDevice is ICamera)
             {
                 var camdev = firstDevice as ICamera;
@@ -464,16 +464,16 @@ namespace Calendar
         {
         }
 
-        #region MonthCalendatRefreshDelegate
+        #region MonthCalendarRefreshDelegate
 
-        public delegate void MonthCalendatRefreshDelegate();
+        public delegate void MonthCalendarRefreshDelegate();
 
-        private void MonthCalendatRefresh()
+        private void MonthCalendarRefresh()
         {
             // The refresh is marshalled onto the control's thread when called from another one.
             if (monthCalendar.InvokeRequired)
             {
-                monthCalendar.Invoke(new MonthCalendatRefreshDelegate(MonthCalendatRefresh));
+                monthCalendar.Invoke(new MonthCalendarRefreshDelegate(MonthCalendarRefresh));
             }
             else monthCalendar.Refresh();
         }
