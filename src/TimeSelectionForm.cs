@@ -56,13 +56,13 @@ namespace Calendar
             deviceTree.AutoScroll = true;
             deviceTree.titlePanel.Size = new Size(0, 0);
             deviceTree.Activate();
-            ((IDrag) deviceTree).OnDragStart += DragStart;
+            deviceTree.OnDragStart += DragStart;
             deviceTree.OnNVRDoubleClick += deviceTree_OnNVRDoubleClick;
             deviceTree.OnDeviceDoubleClick += deviceTree_OnDeviceDoubleClick;
             // The proxy is added to the tree and then to the form. Controls.Add moves a control to
             // its new parent, so it ends up a child of the form, where it can float above both
             // trees during a drag.
-            deviceDragDropProxy = ((IDrag) deviceTree).DragDropProxy;
+            deviceDragDropProxy = deviceTree.DragDropProxy;
             deviceTree.Controls.Add(deviceDragDropProxy);
             Controls.Add(deviceDragDropProxy);
 
@@ -73,10 +73,10 @@ namespace Calendar
             deviceTreeView.AutoScroll = true;
             deviceTreeView.titlePanel.Size = new Size(0, 0);
             deviceTreeView.Activate();
-            ((IDrag) deviceTreeView).OnDragStart += DragStart;
+            deviceTreeView.OnDragStart += DragStart;
             deviceTreeView.OnGroupDoubleClick += deviceTreeView_OnGroupDoubleClick;
             deviceTreeView.OnDeviceDoubleClick += deviceTree_OnDeviceDoubleClick;
-            viewDragDropProxy = ((IDrag) deviceTreeView).DragDropProxy;
+            viewDragDropProxy = deviceTreeView.DragDropProxy;
             deviceTreeView.Controls.Add(viewDragDropProxy);
             Controls.Add(viewDragDropProxy);
 
@@ -178,9 +178,8 @@ namespace Calendar
                 monthCalendar.ActiveMonth.Year = value.Year;
                 monthCalendar.ActiveMonth.Month = value.Month;
                 monthCalendar.Dates.Clear();
-                var dt = value;
                 var time = new TimeSpan(d.Hour, d.Minute, d.Second);
-                dt = dt.Date + time;
+                var dt = value.Date + time;
                 currentTimeCode = DateTimes.ToUtc(dt, Server.Server.TimeZone);
                 // The setter can run before Load assigns timeTrack.Server. In that case only
                 // currentTimeCode is stored, and Load pushes it to the track.
@@ -452,7 +451,6 @@ namespace Calendar
             MonthCalendarRefresh();
             if (firstDevice is ICamera)
             {
-                var camdev = firstDevice as ICamera;
                 timeTrack.DragStop(_point, new EventArgs<object>(firstDevice));
                 if (OnAppendDevice != null)
                     OnAppendDevice(this,
