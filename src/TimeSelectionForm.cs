@@ -419,10 +419,10 @@ namespace Calendar
             // The marks are gathered here and set by the completion handler on the UI thread, which
             // clears the old ones first, so only days of the active month's records remain.
             var dates = new List<DateItem>();
-            var c = e.Argument as ICamera;
+            var camera = e.Argument as ICamera;
             var y = monthCalendar.ActiveMonth.Year;
             var m = monthCalendar.ActiveMonth.Month;
-            var recordsList = c.GetMonthParts(y, m);
+            var recordsList = camera.GetMonthParts(y, m);
             foreach (var record in recordsList)
             {
                 var timeString = record.Split(',');
