@@ -117,7 +117,6 @@ namespace MonthCalendar
                 Header.Font, new Rectangle(0, 0, width, height), Header.TextColor, center);
             TextRenderer.DrawText(e.Graphics, "<", Header.Font, new Rectangle(0, 0, height, height), Header.TextColor, center);
             TextRenderer.DrawText(e.Graphics, ">", Header.Font, new Rectangle(width - height, 0, height, height), Header.TextColor, center);
-            var dates = Dates.ToArray();
             using (var bold = new Font(Month.DateFont, FontStyle.Bold))
             {
                 for (var i = 0; i < 42; i++)
@@ -127,7 +126,7 @@ namespace MonthCalendar
                     if (i < 7)
                         TextRenderer.DrawText(e.Graphics, Culture.DateTimeFormat.GetAbbreviatedDayName(day.DayOfWeek), Weekdays.Font,
                             new Rectangle(bounds.X, height, bounds.Width, height), Weekdays.TextColor, center);
-                    var item = Array.Find(dates, date => date.Date.Date == day);
+                    var item = Dates.Find(date => date.Date.Date == day);
                     var color = item != null ? item.DateColor : day.Month == ActiveMonth.Month ? ForeColor : Color.Gray;
                     var font = item != null && item.BoldedDate ? bold : Month.DateFont;
                     TextRenderer.DrawText(e.Graphics, day.Day.ToString(), font, bounds, color, center);
